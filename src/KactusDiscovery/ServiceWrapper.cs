@@ -1,0 +1,25 @@
+using System;
+using System.ServiceModel;
+
+namespace KactusDiscovery
+{
+    /// <summary>
+    /// Opens a channel of contract T to the application server at net.tcp://valueA:valueB/, where
+    /// valueA is the host name and valueB the port. The contract requires a session, which net.tcp
+    /// gives; the transport has no security because Mono has no Windows transport security.
+    /// </summary>
+    public class ServiceWrapper<T>
+    {
+        public ServiceWrapper(String valueA, String valueB)
+        {
+            ChannelFactory<T> factory = new ChannelFactory<T>(new NetTcpBinding(SecurityMode.None),
+                new EndpointAddress("net.tcp://" + valueA + ":" + valueB + "/"));
+            Channel = factory.CreateChannel();
+        }
+
+        /// <summary>
+        /// The channel that every call of KnmMarcn goes through.
+        /// </summary>
+        public T Channel { get; private set; }
+    }
+}
