@@ -84,28 +84,30 @@ namespace AppServer
             return pDataIN.Length;
         }
 
+        /// <summary>
+        /// Answers with the input as the out array, its element count as the result and no error.
+        /// </summary>
+        private int Eco(string operacion, object[] entrada, out object[] salida, out string error)
+        {
+            Recibir(operacion, (object)entrada);
+            salida = entrada;
+            error = "";
+            return entrada.Length;
+        }
+
         public int EjecutarSQL(object[] pDataIN, out object[] pDataOUT, out string pStError)
         {
-            Recibir("EjecutarSQL", (object)pDataIN);
-            pDataOUT = pDataIN;
-            pStError = "";
-            return pDataIN.Length;
+            return Eco("EjecutarSQL", pDataIN, out pDataOUT, out pStError);
         }
 
         public int Procesar(object[] pDataIn, out object[] pDataOut, out string pStError)
         {
-            Recibir("Procesar", (object)pDataIn);
-            pDataOut = pDataIn;
-            pStError = "";
-            return pDataIn.Length;
+            return Eco("Procesar", pDataIn, out pDataOut, out pStError);
         }
 
         public int Progreso(object[] pDataIn, out object[] pDataOut, out string pStError)
         {
-            Recibir("Progreso", (object)pDataIn);
-            pDataOut = pDataIn;
-            pStError = "";
-            return pDataIn.Length;
+            return Eco("Progreso", pDataIn, out pDataOut, out pStError);
         }
 
         public int GenerarRMT(object[] pDataIN)
