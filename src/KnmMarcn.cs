@@ -39,7 +39,7 @@ namespace KnmMarcnBD
         /// <summary>
         /// Rebuilds the channel from the last Set_Appserver values and replays the last
         /// ProgramLogin input. The retry paths call it before sending a request a second time. Only
-        /// a login result of 1 counts as failure, and it is raised with the server's error text.
+        /// a login result of 1 counts as failure, and it is raised with the login's error text.
         /// </summary>
         private void InicializaServer()
         {
@@ -56,12 +56,13 @@ namespace KnmMarcnBD
 
         /// <summary>
         /// The values are kept so InicializaServer can open an equivalent channel after a failure.
-        /// Each call replaces com with a new channel.
+        /// Each call closes the previous channel, as Dispose does, and replaces com with a new one.
         /// </summary>
         public void Set_Appserver(String valueA, String valueB)
         {
             g_valueA = valueA;
             g_valueB = valueB;
+            this.Dispose();
             com = new ServiceWrapper<ServiceReference.IKnmMarcnWCF>(valueA, valueB).Channel;
         }
 
@@ -392,18 +393,17 @@ namespace KnmMarcnBD
             }
             catch (System.ServiceModel.CommunicationException e)
             {
-                // A dropped connection or a timeout returns 0 with the error text instead of
-                // throwing. InicializaServer only raises on a result of 1, so it does not raise in
-                // this case.
+                // A dropped connection or a timeout returns 1 with the error text instead of
+                // throwing, so InicializaServer raises it as a failed login.
                 p_data_out = 0;
                 p_txtError = e.Message;
-                return 0;
+                return 1;
             }
             catch (System.TimeoutException toEx)
             {
                 p_data_out = 0;
                 p_txtError = toEx.Message;
-                return 0;
+                return 1;
             }
             catch (Exception ex)
             {

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace KnmMarcnBD.Tests
@@ -10,12 +11,15 @@ namespace KnmMarcnBD.Tests
     public class KnmMarcnPruebas : Prueba
     {
         [Fact]
-        public void Set_Appserver_ConectaConElServidor()
+        public async Task Set_Appserver_ConectaConElServidor()
         {
             KnmMarcn knm = Cliente(null);
+            knm.Set_Appserver("localhost", puerto.ToString());
             object salida;
             string error;
-            knm.ProgramLogin(new object[] { "ana", "clave" }, out salida, out error);
+            // The host waits on the first channel unless the second Set_Appserver closed it.
+            Task<int> login = Task.Run(() => knm.ProgramLogin(new object[] { "ana", "clave" }, out salida, out error));
+            Assert.Same(login, await Task.WhenAny(login, Task.Delay(10000)));
             Assert.Equal(new[] { "ProgramLogin([\"ana\", \"clave\"])" }, Impreso());
         }
 
@@ -179,6 +183,10 @@ namespace KnmMarcnBD.Tests
             Caida();
             COMException ex = Assert.Throws<COMException>(() => knm.EjecutarSQL(new object[] { "SELECT 1" }, out salida, out error));
             Assert.Equal("Falta el usuario", ex.Message);
+
+            knm.ProgramLogin(new object[] { "ana", "clave" }, out salida, out error);
+            CaidaSinServidor();
+            Assert.Throws<COMException>(() => knm.EjecutarSQL(new object[] { "SELECT 1" }, out salida, out error));
         }
 
         [Fact]

@@ -23,7 +23,7 @@ namespace KnmMarcnBD.Tests
         private readonly List<KnmMarcn> clientes = new List<KnmMarcn>();
         private readonly StringWriter impreso = new StringWriter();
         private readonly TextWriter consola = Console.Out;
-        private readonly int puerto;
+        protected readonly int puerto;
         private ServiceHost host;
 
         protected Prueba()
@@ -62,6 +62,22 @@ namespace KnmMarcnBD.Tests
             host.Abort();
             host = ServidorAplicacion.Abrir(puerto);
             impreso.GetStringBuilder().Clear();
+        }
+
+        /// <summary>
+        /// Drops every connection and leaves in the server's place a listener that closes the next
+        /// connection as soon as it comes, so that the next session drops before its first answer.
+        /// </summary>
+        protected void CaidaSinServidor()
+        {
+            host.Abort();
+            TcpListener cierra = new TcpListener(IPAddress.Loopback, puerto);
+            cierra.Start();
+            cierra.BeginAcceptTcpClient(r =>
+            {
+                cierra.EndAcceptTcpClient(r).Close();
+                cierra.Stop();
+            }, null);
         }
 
         protected string[] Impreso()

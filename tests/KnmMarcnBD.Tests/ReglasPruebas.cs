@@ -105,7 +105,7 @@ namespace KnmMarcnBD.Tests
             }
             KnmMarcn login = Cliente(), procesa = Cliente();
             Caida();
-            Assert.Equal(0, login.ProgramLogin(new object[] { "ana", "clave" }, out salida, out error));
+            Assert.Equal(1, login.ProgramLogin(new object[] { "ana", "clave" }, out salida, out error));
             Assert.Equal(0, salida);
             Assert.NotEmpty(error);
             Assert.Equal(0, procesa.Procesar(new object[] { "x" }, out salida, out error));
