@@ -29,8 +29,8 @@ namespace KnmMarcnBD
         private object g_data_in;
         private object g_data_out;
         private string g_Txterror;
-        private string g_valueA = null;
-        private string g_valueB = null;
+        private string g_servidor = null;
+        private string g_puerto = null;
 
         public KnmMarcn()
         {
@@ -43,7 +43,7 @@ namespace KnmMarcnBD
         /// </summary>
         private void InicializaServer()
         {
-            this.Set_Appserver(g_valueA, g_valueB);
+            this.Set_Appserver(g_servidor, g_puerto);
             // ProgramLogin stores its own input in g_data_in again here, so later reconnects keep
             // replaying the same credentials.
             if (ProgramLogin(g_data_in, out g_data_out, out g_Txterror) == 1)
@@ -60,8 +60,8 @@ namespace KnmMarcnBD
         /// </summary>
         public void Set_Appserver(String valueA, String valueB)
         {
-            g_valueA = valueA;
-            g_valueB = valueB;
+            g_servidor = valueA;
+            g_puerto = valueB;
             this.Dispose();
             com = new ServiceWrapper<ServiceReference.IKnmMarcnWCF>(valueA, valueB).Channel;
         }
