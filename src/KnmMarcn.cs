@@ -224,8 +224,7 @@ namespace KnmMarcnBD
             }
             try
             {
-                object obj = com.AS_DataRequest(ProviderName, Data2);
-                return obj;
+                return com.AS_DataRequest(ProviderName, Data2);
             }
             catch (FaultException ex)
             {
@@ -234,8 +233,7 @@ namespace KnmMarcnBD
             catch (System.ServiceModel.CommunicationException e)
             {
                 InicializaServer();
-                object obj = com.AS_DataRequest(ProviderName, Data2);
-                return obj;
+                return com.AS_DataRequest(ProviderName, Data2);
             }
             catch (System.TimeoutException toEx)
             {
@@ -255,8 +253,7 @@ namespace KnmMarcnBD
 		{
             try
             {
-                object obj = com.AS_GetProviderNames();
-                return obj;
+                return com.AS_GetProviderNames();
             }
             catch (FaultException ex)
             {
@@ -265,8 +262,7 @@ namespace KnmMarcnBD
             catch (System.ServiceModel.CommunicationException e)
             {
                 this.InicializaServer();
-                object obj = com.AS_GetProviderNames();
-                return obj;
+                return com.AS_GetProviderNames();
             }
             catch (System.TimeoutException toEx)
             {
@@ -286,8 +282,7 @@ namespace KnmMarcnBD
 		{
             try
             {
-                object obj = com.AS_GetParams(ProviderName, ref OwnerData);
-                return obj;
+                return com.AS_GetParams(ProviderName, ref OwnerData);
             }
             catch (FaultException ex)
             {
@@ -296,8 +291,7 @@ namespace KnmMarcnBD
             catch (System.ServiceModel.CommunicationException e)
             {
                 this.InicializaServer();
-                object obj = com.AS_GetParams(ProviderName, ref OwnerData);
-                return obj;
+                return com.AS_GetParams(ProviderName, ref OwnerData);
             }
             catch (System.TimeoutException toEx)
             {
@@ -316,8 +310,7 @@ namespace KnmMarcnBD
 		{
             try
             {
-                object obj = com.AS_RowRequest(ProviderName, Row, RequestType, ref OwnerData);
-                return obj;
+                return com.AS_RowRequest(ProviderName, Row, RequestType, ref OwnerData);
             }
             catch (FaultException ex)
             {
@@ -326,8 +319,7 @@ namespace KnmMarcnBD
             catch (System.ServiceModel.CommunicationException e)
             {
                 this.InicializaServer();
-                object obj = com.AS_RowRequest(ProviderName, Row, RequestType, ref OwnerData);
-                return obj;
+                return com.AS_RowRequest(ProviderName, Row, RequestType, ref OwnerData);
             }
             catch (System.TimeoutException toEx)
             {
@@ -460,9 +452,7 @@ namespace KnmMarcnBD
         {
             try
             {
-                DateTime resu;
-                resu = com.BuscarFechaServidor();
-                return resu;
+                return com.BuscarFechaServidor();
             }
             catch (FaultException ex)
             {
@@ -552,9 +542,7 @@ namespace KnmMarcnBD
             try
             {
                 object[] pDataIN2 = (Object[])pDataIN;
-                Int32 resu;
-                resu = com.GenerarRMT(pDataIN2);
-                return resu;
+                return com.GenerarRMT(pDataIN2);
             }
             catch (FaultException ex)
             {
